@@ -50,6 +50,7 @@ public class GameTests
         Assert.False(GameTick.instance.startGameUI.activeSelf);
         Engine.Frame(0.3f);
         Assert.Equal((1f, 0f), At(Head));
+        Assert.Equal((0f, 0f), At(Head.segments[1]));
         Engine.Frame(0.3f);
         Assert.Equal((2f, 0f), At(Head));
     }
@@ -60,6 +61,7 @@ public class GameTests
         Engine.Frame(0f, KeyCode.Space);
         Engine.Frame(0f, KeyCode.W);
         Assert.Equal((0f, 1f), At(Head));
+        Assert.Equal((0f, 0f), At(Head.segments[1]));
         Engine.Frame(0f, KeyCode.S);
         Assert.Equal((0f, 1f), At(Head));
     }
@@ -82,10 +84,10 @@ public class GameTests
         Engine.Frame(0f);
         Assert.Equal("1", Head.score.text);
         Assert.Equal(3, Head.segments.Count);
-        Assert.Equal((1f, 0f), At(Head.segments[2]));
+        Assert.Equal((0f, 0f), At(Head.segments[2]));
         Engine.Frame(0.3f);
         Assert.Equal((3f, 0f), At(Head));
-        Assert.Equal((2f, 0f), At(Head.segments[2]));
+        Assert.Equal((1f, 0f), At(Head.segments[2]));
     }
 
     [Fact]

@@ -54,7 +54,7 @@ public class Snakehead : Snakesegment
             {
                 foreach(Snakesegment s in segments)
                 {
-                    s.previousPosition = s.transform.position;
+                    s.previousPosition = s == this ? previousPos : s.transform.position;
                     if(s.leader != null)
                     {
                         s.transform.position = s.leader.previousPosition;
@@ -75,7 +75,7 @@ public class Snakehead : Snakesegment
             {
                 foreach (Snakesegment s in segments)
                 {
-                    s.previousPosition = s.transform.position;
+                    s.previousPosition = s == this ? previousPos : s.transform.position;
                     if (s.leader != null)
                     {
                         s.transform.position = s.leader.previousPosition;
@@ -96,7 +96,7 @@ public class Snakehead : Snakesegment
             {
                 foreach (Snakesegment s in segments)
                 {
-                    s.previousPosition = s.transform.position;
+                    s.previousPosition = s == this ? previousPos : s.transform.position;
                     if (s.leader != null)
                     {
                         s.transform.position = s.leader.previousPosition;
@@ -117,7 +117,7 @@ public class Snakehead : Snakesegment
             {
                 foreach (Snakesegment s in segments)
                 {
-                    s.previousPosition = s.transform.position;
+                    s.previousPosition = s == this ? previousPos : s.transform.position;
                     if (s.leader != null)
                     {
                         s.transform.position = s.leader.previousPosition;
@@ -150,7 +150,7 @@ public class Snakehead : Snakesegment
                 {
                     foreach (Snakesegment s in segments)
                     {
-                        s.previousPosition = s.transform.position;
+                        s.previousPosition = s == this ? previousPos : s.transform.position;
                         if (s.leader != null)
                         {
                             s.transform.position = s.leader.previousPosition;
@@ -166,7 +166,7 @@ public class Snakehead : Snakesegment
                 {
                     foreach (Snakesegment s in segments)
                     {
-                        s.previousPosition = s.transform.position;
+                        s.previousPosition = s == this ? previousPos : s.transform.position;
                         if (s.leader != null)
                         {
                             s.transform.position = s.leader.previousPosition;
@@ -182,7 +182,7 @@ public class Snakehead : Snakesegment
                 {
                     foreach (Snakesegment s in segments)
                     {
-                        s.previousPosition = s.transform.position;
+                        s.previousPosition = s == this ? previousPos : s.transform.position;
                         if (s.leader != null)
                         {
                             s.transform.position = s.leader.previousPosition;
@@ -198,7 +198,7 @@ public class Snakehead : Snakesegment
                 {
                     foreach (Snakesegment s in segments)
                     {
-                        s.previousPosition = s.transform.position;
+                        s.previousPosition = s == this ? previousPos : s.transform.position;
                         if (s.leader != null)
                         {
                             s.transform.position = s.leader.previousPosition;
