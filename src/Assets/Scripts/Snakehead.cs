@@ -36,8 +36,7 @@ public class Snakehead : Snakesegment
     // Update is called once per frame
     void Update()
     {
-        int scoreValue = segments.Count - 2;
-        score.text = scoreValue.ToString();
+        score.text = (segments.Count - 2).ToString();
 
         if (!GameTick.instance.started)
         {
