@@ -17,7 +17,7 @@ public class Pickup : MonoBehaviour
             FindObjectOfType<Snakehead>().AddSegment();
 
             GameObject newPickup = Instantiate(pickupPrefab);
-            newPickup.transform.position = new Vector3(Mathf.RoundToInt(Random.Range(-4, 4)), Mathf.RoundToInt(Random.Range(-2, 2)), 0f);
+            newPickup.transform.position = new Vector3(Random.Range(-4, 4), Random.Range(-2, 2), 0f);
 
             Destroy(gameObject);
         }
